@@ -1,0 +1,8 @@
+namespace RENDARIO.Applications.GenericInterfaceFactory.Adapters
+{
+    public interface IGdiAdapter
+    {
+        object LegacyObject { get; }
+    }
+
+}

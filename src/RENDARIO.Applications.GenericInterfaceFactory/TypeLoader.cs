@@ -1,0 +1,20 @@
+using System;
+using System.Reflection;
+
+namespace RENDARIO.Applications.GenericInterfaceFactory
+{
+    [Serializable]
+    public class TypeLoader : ITypeLoader
+    {
+        #region Implementation of ITypeLoader
+
+        public Type[] GetTypes(string dllPath)
+        {
+            Assembly assembly = Assembly.LoadFrom(dllPath);
+            var types = assembly.GetExportedTypes();
+            return types;
+        }
+
+        #endregion
+    }
+}
