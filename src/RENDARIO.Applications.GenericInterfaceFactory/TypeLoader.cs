@@ -11,8 +11,7 @@ namespace RENDARIO.Applications.GenericInterfaceFactory
         public Type[] GetTypes(string dllPath)
         {
             Assembly assembly = Assembly.LoadFrom(dllPath);
-            var types = assembly.GetExportedTypes();
-            return types;
+            return assembly.GetExportedTypes();
         }
 
         #endregion

@@ -43,7 +43,6 @@ namespace RENDARIO.Applications.GenericInterfaceFactory.Adapters
             set
             {
                 // not supported in beta version
-                return;
             }
         }
 

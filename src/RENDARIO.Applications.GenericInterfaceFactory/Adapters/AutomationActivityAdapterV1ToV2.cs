@@ -33,7 +33,7 @@ namespace RENDARIO.Applications.GenericInterfaceFactory.Adapters
             uint sliceCount = slice * (row+1) * (column+1);
             Version1.IAutomationActivityResult retval = legacyActivity.Execute(dataTag, sliceCount);
             customParameters = legacyActivity.CustomParameters;
-            return Conversions.Convert(retval, (Dictionary<string, object>)legacyActivity.CustomParameters);
+            return Conversions.Convert(retval, legacyActivity.CustomParameters);
         }
 
         public void Initialize(IProjectInfo projectInfo, Dictionary<string, object> customParameters)
@@ -97,14 +97,12 @@ namespace RENDARIO.Applications.GenericInterfaceFactory.Adapters
     {
         public static Version1.IProjectInfo Convert(Version2.IProjectInfo info)
         {
-            var retval = new Version1.ProjectInfo(info.ProjectId, info.ProjectName, info.SliceThicknessMeters, info.NumberOfSlices);
-            return retval;
+            return new Version1.ProjectInfo(info.ProjectId, info.ProjectName, info.SliceThicknessMeters, info.NumberOfSlices);
         }
 
         public static IDetectorReadyResult Convert(Version1.IDetectorReadyResult result)
         {
-            var retval = new Version2.DetectorReadyResult(Convert(result.DetectorReadyState), result.MessageString, result.Exception);
-            return retval;
+            return new Version2.DetectorReadyResult(Convert(result.DetectorReadyState), result.MessageString, result.Exception);
         }
 
         public static Version2.DetectorReadyState Convert(Version1.DetectorReadyState result)
@@ -130,8 +128,7 @@ namespace RENDARIO.Applications.GenericInterfaceFactory.Adapters
             {
                 string tiffPath = Path.GetTempFileName();
                 result.Map.Save(tiffPath, ImageFormat.Tiff);
-                Version2.IImageDescriptor map = new Version2.ImageDescriptor() { ImageTitle = result.MapTitle, Legend = result.Legend, Filename = tiffPath };
-                retval.ImageDescriptor = map;
+                retval.ImageDescriptor = new Version2.ImageDescriptor() { ImageTitle = result.MapTitle, Legend = result.Legend, Filename = tiffPath };
             }
 
             return retval;
@@ -140,8 +137,7 @@ namespace RENDARIO.Applications.GenericInterfaceFactory.Adapters
         
         public static Version2.ISetupActivityResult Convert(Version1.ISetupActivityResult result, Dictionary<string, object> customParameters)
         {
-            var retval = new Version2.SetupActivityResult(Convert(result.Result), customParameters, result.MessageString, result.Exception);
-            return retval;
+            return new Version2.SetupActivityResult(Convert(result.Result), customParameters, result.MessageString, result.Exception);
         }
 
         public static Version2.ActivityResult Convert(Version1.ActivityResult result)

@@ -25,7 +25,7 @@ namespace RENDARIO.Applications.GenericInterfaceFactory.Adapters
         {
             legacyActivity.ProjectInfo = Conversions.Convert(projectInfo);
             legacyActivity.CustomParameters = customParameters;
-            return Conversions.Convert(legacyActivity.Execute(), (Dictionary<string, object>)legacyActivity.CustomParameters);
+            return Conversions.Convert(legacyActivity.Execute(), legacyActivity.CustomParameters);
         }
 
         public void Initialize(IProjectInfo projectInfo, Dictionary<string, object> customParameters)
