@@ -90,12 +90,12 @@ namespace RENDARIO.Applications.GenericInterfaceFactory
             // look for a legacy adapter if necessary.
             if (retval == null)
             {
-                foreach (var desiredType in legacyAdapters.Keys)
+                foreach (var legacyInterface in legacyAdapters.Keys)
                 {
-                    var legacy =  FindInterface(types, desiredType);
+                    var legacy =  FindInterface(types, legacyInterface);
                     if(legacy != null)
                     {
-                        var adapter = legacyAdapters[desiredType];
+                        var adapter = legacyAdapters[legacyInterface];
                         retval = Activator.CreateInstance(adapter, new object[] {legacy});
                         break;
                     }

@@ -105,11 +105,11 @@ namespace RENDARIO.Applications.GenericInterfaceFactory.Adapters
             return new Version2.DetectorReadyResult(Convert(result.DetectorReadyState), result.MessageString, result.Exception);
         }
 
-        public static Version2.DetectorReadyState Convert(Version1.DetectorReadyState result)
+        public static Version2.DetectorReadyState Convert(Version1.DetectorReadyState state)
         {
             Version2.DetectorReadyState retval = Version2.DetectorReadyState.Ready;
 
-            switch (result)
+            switch (state)
             {
                 case Version1.DetectorReadyState.Fault:
                     retval = Version2.DetectorReadyState.Fault;
