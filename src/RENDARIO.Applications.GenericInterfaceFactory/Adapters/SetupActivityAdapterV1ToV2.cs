@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using RENDARIO.Applications.GenericInterfaceFactory.Adapters;
 using RENDARIO.Applications.GenericInterface.Version2;
 using Version1 = RENDARIO.Applications.GenericInterface.Version1;
 
